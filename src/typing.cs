@@ -80,6 +80,7 @@ public class typing : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		if (Input.GetKeyDown (KeyCode.F12)) StartCoroutine (screenshot ());
 
 		if (typeMode) {
 			if (canType) {

@@ -125,13 +125,13 @@ public class warpCoordPrompt : MonoBehaviour {
 				if(isValid) {
 					warpTextHelp.GetComponent<MeshRenderer>().enabled = false;
 					warpTextValidation.GetComponent<MeshRenderer>().enabled = true;
+					// Each pair becomes one axis from 0 to 99: "123456" gives (12, 34, 56).
+					int.TryParse(currentText.Substring(0, 2), out coordX);
+					int.TryParse(currentText.Substring(2, 2), out coordY);
+					int.TryParse(currentText.Substring(4, 2), out coordZ);
 					nextCoord = new Vector3(coordX, coordY, coordZ);
 
 					if(Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)) {
-						// Each pair becomes one axis from 0 to 99: "123456" gives (12, 34, 56).
-						int.TryParse(currentText.Substring(0, 2), out coordX);
-						int.TryParse(currentText.Substring(2, 2), out coordY);
-						int.TryParse(currentText.Substring(4, 2), out coordZ);
 						planetGen.coordinates = new Vector3(coordX, coordY, coordZ);
 
 						textmesh.text = string.Empty;
