@@ -42,22 +42,20 @@ public static class Program {
 		} else if (words[0] == "hold") {
 			KeyCode key = Key (words[1]);
 			for (int i = 0; i < int.Parse (words[2]); i++)
-				Frame (i == 0 ? new[] { key } : none, key);
+				Frame (i == 0 ? new[] { key } : none, new[] { key });
 		} else {
 			float x = 0, y = 0;
 			foreach (string axis in words.Where (w => w.Contains ('='))) {
 				float value = float.Parse (axis.Substring (axis.IndexOf ('=') + 1), CultureInfo.InvariantCulture);
 				if (axis.StartsWith ("mousex", StringComparison.OrdinalIgnoreCase)) x = value; else y = value;
 			}
-			KeyCode[] keys = words.Where (w => !w.Contains ('=')).Select (Key).ToArray ();
-			if (!FrameDriver.quit)
-				FrameDriver.Frame (keys, keys.Where (k => k >= KeyCode.Mouse0), x, y);
+			Frame (words.Where (w => !w.Contains ('=')).Select (Key).ToArray (), none, x, y);
 		}
 	}
 
-	static void Frame (KeyCode[] down, params KeyCode[] held) {
+	static void Frame (KeyCode[] down, KeyCode[] held = null, float mouseX = 0, float mouseY = 0) {
 		if (!FrameDriver.quit)
-			FrameDriver.Frame (down, held);
+			FrameDriver.Frame (down, held ?? none, mouseX, mouseY);
 	}
 
 	static KeyCode Key (string name) {

@@ -8,11 +8,11 @@ using System.Reflection;
 
 namespace UnityEngine {
 	public enum KeyCode {
-		None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
 		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
 		Keypad0, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
 		Space, Return, KeypadEnter, Escape, Backspace, LeftArrow, RightArrow, UpArrow, DownArrow,
-		Question, Comma, Slash, Semicolon, Period, F12, Mouse0, Mouse1, Mouse2
+		Question, Comma, Slash, Semicolon, Period, F12, Mouse0
 	}
 
 	public enum RuntimePlatform {

@@ -60,7 +60,7 @@ namespace UnityEngine {
 		public GameObject gameObject { get; internal set; }
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public Renderer renderer => GetComponent<Renderer> ();
 		public Camera camera => GetComponent<Camera> ();
 		public AudioSource audio => GetComponent<AudioSource> ();
