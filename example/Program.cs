@@ -13,8 +13,13 @@ public static class Program {
 	public static void Main () {
 		Start ();
 		string line;
-		while (!FrameDriver.quit && (line = Console.ReadLine ()) != null)
-			Run (line);
+		while (!FrameDriver.quit && (line = Console.ReadLine ()) != null) {
+			try {
+				Run (line);
+			} catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException) {
+				Console.WriteLine ("not understood: " + line);
+			}
+		}
 	}
 
 	/// <summary>Loads level 0, as the engine does when the game starts.</summary>
