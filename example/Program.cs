@@ -81,10 +81,13 @@ public static class Program {
 			}
 			Transform t = o.transform;
 			Console.WriteLine (name + ": position " + t.position + ", rotation " + t.rotation.eulerAngles + ", scale " + t.localScale);
-			if (o.GetComponent<TextMesh> () != null) Console.WriteLine ("  text: " + Visible (o.GetComponent<TextMesh> ().text) + (o.GetComponent<Renderer> ().enabled ? "" : " (hidden)"));
-			if (o.GetComponent<SpriteRenderer> () != null) Console.WriteLine ("  colour: " + o.GetComponent<SpriteRenderer> ().color);
-			if (o.GetComponent<Renderer> () != null && o.GetComponent<Renderer> ().material.HasProperty ("_TintColor")) Console.WriteLine ("  tint: " + o.GetComponent<Renderer> ().material.GetColor ("_TintColor") + (o.GetComponent<Renderer> ().enabled ? "" : " (hidden)"));
-			if (o.GetComponent<Camera> () != null) Console.WriteLine ("  field of view: " + o.GetComponent<Camera> ().fieldOfView + (o.GetComponent<Camera> ().enabled ? "" : " (off)"));
+			Renderer r = o.GetComponent<Renderer> ();
+			string hidden = r != null && !r.enabled ? " (hidden)" : "";
+			if (o.GetComponent<TextMesh> () != null) Console.WriteLine ("  text: " + Visible (o.GetComponent<TextMesh> ().text) + hidden);
+			if (r is SpriteRenderer sprite) Console.WriteLine ("  colour: " + sprite.color);
+			if (r != null && r.material.HasProperty ("_TintColor")) Console.WriteLine ("  tint: " + r.material.GetColor ("_TintColor") + hidden);
+			Camera c = o.GetComponent<Camera> ();
+			if (c != null) Console.WriteLine ("  field of view: " + c.fieldOfView + (c.enabled ? "" : " (off)"));
 			return;
 		}
 		foreach (Camera c in UnityEngine.Object.FindObjectsOfType<Camera> ().Where (c => c.enabled))

@@ -21,14 +21,12 @@ namespace UnityEngine {
 		Material shared;
 		public Material material => shared ??= new Material ();
 
-		/// <summary>A text's bounds grow with the visible characters of its longest line, its
-		/// character size and its scale; anything else is a unit box scaled as the object.</summary>
+		/// <summary>A text's bounds (the game measures only texts): they grow with the visible
+		/// characters of its longest line, its character size and its scale.</summary>
 		public Bounds bounds {
 			get {
 				Vector3 scale = transform.lossyScale;
 				TextMesh text = GetComponent<TextMesh> ();
-				if (text == null)
-					return new Bounds (transform.position, scale);
 				string[] lines = Regex.Replace (text.text, "<[^>]*>", string.Empty).Split ('\n');
 				float size = text.characterSize * TextMesh.characterWidth;
 				return new Bounds (transform.position, new Vector3 (lines.Max (l => l.Length) * size * scale.x, lines.Length * size * 2 * scale.y, 0));
