@@ -123,7 +123,8 @@ public class PlanetTests : Play {
 	[Fact]
 	public void QuitPromptInTheGameGoesBackToTheStart () {
 		Warp ("445566");
-		Run ("Escape", "Return", "");
+		Run ("Escape", "Return", "show", "");
+		Assert.DoesNotContain ("camera deathCam", output.ToString ());
 		Assert.Equal (2, Regex.Matches (output.ToString (), "level: game").Count);
 		Assert.Single (typeLog.logEntries);
 		Assert.True (typing.typeMode);

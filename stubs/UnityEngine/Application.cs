@@ -81,7 +81,7 @@ namespace UnityEngine {
 		internal static readonly List<IEnumerator> coroutines = new List<IEnumerator> ();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo> ();
 
-		/// <summary>Drops the scene's objects and builds the named level.</summary>
+		/// <summary>Drops the scene's objects, builds the named level and begins its scripts.</summary>
 		public static void Load (string name) {
 			objects.Clear ();
 			components.Clear ();
@@ -90,13 +90,11 @@ namespace UnityEngine {
 			levelToLoad = null;
 			Console.WriteLine ("level: " + name);
 			buildLevel (name);
+			Begin ();
 		}
 
-		public static void Frame (IEnumerable<KeyCode> keysDown, IEnumerable<KeyCode> keysHeld, float mouseX = 0, float mouseY = 0) {
-			Input.Set (keysDown, keysHeld, mouseX, mouseY);
-			frameCount++;
-			foreach (Animator animator in components.OfType<Animator> ().ToList ())
-				animator.NextFrame ();
+		/// <summary>Awake and Start, once, for the scripts not yet begun: a level's first picture comes after them.</summary>
+		static void Begin () {
 			foreach (MonoBehaviour script in components.OfType<MonoBehaviour> ().Where (s => !s.awoken).ToList ()) {
 				script.awoken = true;
 				Call (script, "Awake");
@@ -105,6 +103,14 @@ namespace UnityEngine {
 				script.started = true;
 				Call (script, "Start");
 			}
+		}
+
+		public static void Frame (IEnumerable<KeyCode> keysDown, IEnumerable<KeyCode> keysHeld, float mouseX = 0, float mouseY = 0) {
+			Input.Set (keysDown, keysHeld, mouseX, mouseY);
+			frameCount++;
+			foreach (Animator animator in components.OfType<Animator> ().ToList ())
+				animator.NextFrame ();
+			Begin ();
 			foreach (string message in new[] { "FixedUpdate", "Update", "LateUpdate" })
 				foreach (MonoBehaviour script in components.OfType<MonoBehaviour> ().ToList ())
 					if (script.enabled && script.started)
