@@ -143,7 +143,7 @@ public class typing : MonoBehaviour {
 					
 					
 			// if still on the ship, you can write the ship's commands
-						else if (!warpFov.disembarked) {
+						else if (!warpFov.disembarked && !entryLog) {
 							if (currentText == "warp") {
 								if (shipMovement.hovering && fuel > 0) {
 										// reset all values

@@ -113,7 +113,10 @@ public class ShipTests : Play {
 		Assert.Equal (1, Terminal.age);
 		Assert.Equal (".........I  fuel", Text ("fuel"));
 		Assert.True (Shown ("logQuestion"));
-		Run ("type no", "Return", "wait 3");
+		Run ("type yes", "Return", "");
+		Assert.NotEqual ("*_command_unknown", Text ("typingText"));
+		Run ("type hi", "Return", "wait 3");
+		Assert.Equal ("hi ", typeLog.logEntries[0].log);
 		Assert.Equal ("You are young.", Text ("typingText"));
 	}
 
