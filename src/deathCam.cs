@@ -27,7 +27,7 @@ public class deathCam : MonoBehaviour {
 		}
 
 		if(camera.enabled && Vector3.Distance(transform.localPosition,posIni)<distanceBackup){
-			transform.Translate(-Time.deltaTime*stepbackSpeed*transform.forward);
+			transform.Translate(-Time.deltaTime*stepbackSpeed*Vector3.forward);
 		}else if(camera.enabled){
 			// Loads the end scene once the camera has backed off distanceBackup.
 			Application.LoadLevel("end");

@@ -84,6 +84,8 @@ public class PlanetTests : Play {
 
 	[Fact]
 	public void ThePilotDiesOfOldAgeAndTheEndLoads () {
+		Transform back = Find ("deathCam");
+		back.rotation = Quaternion.Euler (15, 0, 0);
 		Disembark (0);
 		Terminal.age = 49;
 		Run ("type stay", "Return", "wait 3", "type no", "Return", "wait 2");
@@ -91,6 +93,7 @@ public class PlanetTests : Play {
 		Assert.Equal (1, Get<SpriteRenderer> ("fade").color.a, 1);
 		Run ("wait 100");
 		Assert.Equal (0, Get<SpriteRenderer> ("fade").color.a, 2);
+		Assert.InRange (Vector3.Distance ((back.position - new Vector3 (0, 3, -12)).normalized, -back.forward), 0, 0.001f);
 		Assert.True (Shown ("hull"));
 		Run ("wait 410");
 		Assert.Contains ("level: end", output.ToString ());
