@@ -289,10 +289,10 @@ public class ambienSound : MonoBehaviour {
 		sequenceMusic.Clear ();
 		int recup = 0;
 		int[] sequencetempo = new int[6];
-		// Casting truncates, so x = 47.3 gives 4 and 7; negative coordinates give negative
-		// entries, which would make the later list index negative.
-		sequencetempo [0] = (int)(coord.x / 10f);
-		sequencetempo [1] = (int)(coord.x % 10f);
+		// Casting truncates, so x = 47.3 gives 4 and 7; a negative coordinate gives the digits of
+		// its size, as a negative entry would make the later list index negative.
+		sequencetempo [0] = (int)(Mathf.Abs(coord.x) / 10f);
+		sequencetempo [1] = (int)(Mathf.Abs(coord.x) % 10f);
 		sequencetempo [2] = (int)(coord.y / 10f);
 		sequencetempo [3] = (int)(coord.y % 10f);
 		sequencetempo [4] = (int)(coord.z / 10f);

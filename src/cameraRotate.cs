@@ -27,10 +27,10 @@ public class cameraRotate : MonoBehaviour {
 				actualRotate-=rotationSpeed/10f;
 			}
 		} else if (actualRotate > 0){
-			// Decays in the same tenth steps; since the steps are exact, the rate returns to zero.
-			actualRotate-=rotationSpeed/10f;
+			// Decays in the same tenth steps, stopping at zero since a tenth may be inexact.
+			actualRotate=Mathf.Max(actualRotate-rotationSpeed/10f,0f);
 		} else if (actualRotate < 0){
-			actualRotate+=rotationSpeed/10f;
+			actualRotate=Mathf.Min(actualRotate+rotationSpeed/10f,0f);
 		}
 
 		transform.Rotate(0,actualRotate,0);

@@ -51,9 +51,9 @@ public class typeLog : MonoBehaviour {
 	string formatText(string textToFormat, TextMesh textObj, float desiredWidthOfMesh)
 	{
 
-		// Existing newlines are stripped first, so text that was already formatted, like a stored
-		// log, can be wrapped again without doubling breaks.
-		string[] splits = textToFormat.Replace("\n", string.Empty).Split(' ');
+		// Existing newlines are stripped first and empty words dropped, so text that was already
+		// formatted, like a stored log, can be wrapped again without doubling breaks or spaces.
+		string[] splits = textToFormat.Replace("\n", string.Empty).Split(new char[] {' '}, System.StringSplitOptions.RemoveEmptyEntries);
 		
 		
 		string temptext = string.Empty;

@@ -123,6 +123,8 @@ namespace UnityEngine {
 		public const float Rad2Deg = (float)(180 / Math.PI);
 		// As the engine's: a NaN first argument gives the second.
 		public static float Max (float a, float b) => a > b ? a : b;
+		public static float Min (float a, float b) => a < b ? a : b;
+		public static float Abs (float f) => Math.Abs (f);
 		public static float Pow (float f, float p) => (float)Math.Pow (f, p);
 		public static float Sin (float f) => (float)Math.Sin (f);
 		public static float Floor (float f) => (float)Math.Floor (f);
