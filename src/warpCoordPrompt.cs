@@ -52,51 +52,49 @@ public class warpCoordPrompt : MonoBehaviour {
 				warpTextValidation.GetComponent<MeshRenderer>().enabled = false;
 
 				if(isPressed) {
-					if(isPressed) {
-						// The shown text is rebuilt from currentText each time, with a "·" before
-						// indices 2 and 4, so "123456" shows as "12·34·56".
-						if (currentLetter == "backspace" && currentText.Length > 0) {
-							currentText = currentText.Remove(currentText.Length - 1);
-							currentLetter = null;
-							textmesh.text = string.Empty;
-							for(int n = 0 ; n < currentText.Length ; n++) {
-								if(n == 2 || n == 4) {
-									textmesh.text += "·"+currentText[n].ToString();
-								}
-								else {
-									textmesh.text += currentText[n].ToString();
-								}
+					// The shown text is rebuilt from currentText each time, with a "·" before
+					// indices 2 and 4, so "123456" shows as "12·34·56".
+					if (currentLetter == "backspace" && currentText.Length > 0) {
+						currentText = currentText.Remove(currentText.Length - 1);
+						currentLetter = null;
+						textmesh.text = string.Empty;
+						for(int n = 0 ; n < currentText.Length ; n++) {
+							if(n == 2 || n == 4) {
+								textmesh.text += "·"+currentText[n].ToString();
+							}
+							else {
+								textmesh.text += currentText[n].ToString();
 							}
 						}
-						else if (currentLetter == "backspace" && currentText.Length == 0) {
-							textmesh.text = string.Empty;
-							currentText = string.Empty;
-							currentLetter = null;
-							warpTextHelp.GetComponent<MeshRenderer>().enabled = false;
-							warpTextValidation.GetComponent<MeshRenderer>().enabled = false;
-							warpTextInvalid.GetComponent<MeshRenderer>().enabled = false;
-							warpTextAsk.GetComponent<MeshRenderer>().enabled = false;
-							GetComponent<MeshRenderer>().enabled = false;
-							typing.warpCoord = false;
-							typing.typeMode = true;
-							prompting = true;
-						}
-						else if (currentLetter != null && currentLetter != "backspace") {
-							currentText += currentLetter;
-							currentLetter = null;
-							textmesh.text = string.Empty;
-							for(int n = 0 ; n < currentText.Length ; n++) {
-								if(n == 2 || n == 4) {
-									textmesh.text += "·"+currentText[n].ToString();
-								}
-								else {
-									textmesh.text += currentText[n].ToString();
-								}
-							}
-						}
-						// Cleared so one key press is applied only once.
-						isPressed = false;
 					}
+					else if (currentLetter == "backspace" && currentText.Length == 0) {
+						textmesh.text = string.Empty;
+						currentText = string.Empty;
+						currentLetter = null;
+						warpTextHelp.GetComponent<MeshRenderer>().enabled = false;
+						warpTextValidation.GetComponent<MeshRenderer>().enabled = false;
+						warpTextInvalid.GetComponent<MeshRenderer>().enabled = false;
+						warpTextAsk.GetComponent<MeshRenderer>().enabled = false;
+						GetComponent<MeshRenderer>().enabled = false;
+						typing.warpCoord = false;
+						typing.typeMode = true;
+						prompting = true;
+					}
+					else if (currentLetter != null && currentLetter != "backspace") {
+						currentText += currentLetter;
+						currentLetter = null;
+						textmesh.text = string.Empty;
+						for(int n = 0 ; n < currentText.Length ; n++) {
+							if(n == 2 || n == 4) {
+								textmesh.text += "·"+currentText[n].ToString();
+							}
+							else {
+								textmesh.text += currentText[n].ToString();
+							}
+						}
+					}
+					// Cleared so one key press is applied only once.
+					isPressed = false;
 
 					// Six characters end the input. TryParse fails if any letter was typed, which
 					// leads to the invalid message, so only digits can pass.
