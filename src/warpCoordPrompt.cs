@@ -100,13 +100,7 @@ public class warpCoordPrompt : MonoBehaviour {
 					// leads to the invalid message, so only digits can pass.
 					if(currentText.Length >= 6) {
 						prompting = false;
-						bool succeeded = int.TryParse(currentText, out coordout);
-						if(succeeded) {
-							isValid = true;
-						}
-						else {
-							isValid = false;
-						}
+						isValid = int.TryParse(currentText, out coordout);
 					}
 				}
 
