@@ -67,7 +67,7 @@ public class typing : MonoBehaviour {
 
 	}
 
-	System.Collections.IEnumerator screenshot()
+	IEnumerator screenshot()
 	{
 		// Waits for the end of the frame so the capture includes the fully drawn frame.
 		yield return new WaitForEndOfFrame();
