@@ -106,7 +106,7 @@ public class typeLog : MonoBehaviour {
 		// Split string into words			
 		string[] words = input.Split(' ');
 		
-		string sb = string.Empty, line = string.Empty;
+		string wrapped = string.Empty, line = string.Empty;
 		
 		foreach (string word in words)
 		{
@@ -115,7 +115,7 @@ public class typeLog : MonoBehaviour {
 			
 			if (temp.Length > lineLength)
 			{
-				sb += line + "\n";
+				wrapped += line + "\n";
 				line = word;
 			}
 			else
@@ -124,11 +124,11 @@ public class typeLog : MonoBehaviour {
 			}
 		}
 		
-		sb += line;
+		wrapped += line;
 		
-		// Drops the first character, which is the space added before the first word. An empty sb
+		// Drops the first character, which is the space added before the first word. An empty result
 		// would make Substring throw.
-		return sb.Substring(1, sb.Length - 1);
+		return wrapped.Substring(1, wrapped.Length - 1);
 	}
 
 	// Use this for initialization
